@@ -134,6 +134,9 @@ public class ScriptTests
         renderer.material = new Material(null);
         renderer.gameObject.AddComponent<Webcam>();
         Frames(1);
-        Assert.True(((WebCamTexture)renderer.material.mainTexture).isPlaying);
+        var texture = (WebCamTexture)renderer.material.mainTexture;
+        Assert.True(texture.isPlaying);
+        Scene.Clear();
+        Assert.False(texture.isPlaying);
     }
 }

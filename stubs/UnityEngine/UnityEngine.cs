@@ -14,9 +14,14 @@ public static class Scene
     static List<(IEnumerator, float)> routines = new();
     public static RenderTexture screen;
 
-    public static void Clear() => (objects, routines, screen) = (new(), new(), null);
+    // As loading a scene: old objects hear OnDestroy.
+    public static void Clear()
+    {
+        foreach (var c in objects.SelectMany(o => o.components)) Call(c, "OnDestroy");
+        (objects, routines, screen) = (new(), new(), null);
+    }
 
-    // One frame: updates, then the coroutines that waited before it, then the camera's image effects.
+    // One frame: updates, due coroutines, then the camera's image effects.
     public static void Frame(float deltaTime)
     {
         Time.deltaTime = deltaTime;
@@ -43,7 +48,7 @@ public static class Scene
     static MonoBehaviour[] Behaviours(string tag) => objects.Where(o => tag == null || o.tag == tag)
         .SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToArray();
 
-    // Runs a routine to its next yield; it then waits the seconds of a WaitForSeconds, else one frame.
+    // Runs a routine to its next yield, then waits a WaitForSeconds' seconds or one frame.
     internal static void Run(IEnumerator routine)
     {
         if (routine.MoveNext()) routines.Add((routine, (routine.Current as WaitForSeconds)?.seconds ?? 0));
@@ -217,6 +222,7 @@ public class WebCamTexture : Texture
 {
     public bool isPlaying;
     public void Play() => isPlaying = true;
+    public void Stop() => isPlaying = false;
 }
 
 public static class Graphics
