@@ -10,7 +10,7 @@ public class Webcam : MonoBehaviour
 		// its own material instance.
 		texture = new WebCamTexture();
 		Renderer renderer = GetComponent<Renderer>();
-		renderer.material.mainTexture = (Texture)texture;
+		renderer.material.mainTexture = texture;
 
 		texture.Play();		
 	}
